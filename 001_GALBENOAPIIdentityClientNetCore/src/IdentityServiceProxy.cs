@@ -155,9 +155,8 @@ namespace GALBENO.API.Identity.Client.NetCore
                 result.HeaderInfo = new ApiResponseHeader();
             }
 
-            // Only 200 and 201 fill Data. A body that fails to parse is ignored, which leaves Data
-            // at its default and ErrorResponse null, so callers cannot tell that case from an
-            // empty success.
+            // Only 200 and 201 fill Data. A body that fails to parse leaves Data at its default and
+            // sets ErrorResponse with the parse error, so callers can tell it from an empty success.
             if (statusCode == HttpStatusCode.OK || statusCode == HttpStatusCode.Created)
             {
                 try {
@@ -165,6 +164,13 @@ namespace GALBENO.API.Identity.Client.NetCore
                     result.Data = responseJson.FromJson<T>();
                 }
                 catch (Exception deSerializationEx) {
+                    result.ErrorResponse = new APIErrorResponse
+                    {
+                        Errors = new List<APIResponseError>
+                        {
+                            new APIResponseError { Code = deSerializationEx.GetType().Name, Message = deSerializationEx.Message }
+                        }
+                    };
                 }
             }
             else if (statusCode == HttpStatusCode.BadRequest || statusCode == HttpStatusCode.InternalServerError || statusCode == HttpStatusCode.NotFound)

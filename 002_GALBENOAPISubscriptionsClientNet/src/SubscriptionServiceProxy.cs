@@ -139,7 +139,7 @@ namespace GALBENO.API.Subscriptions.Client.NetCore
             }
 
             // Only 200 and 201 fill Data; a body that fails to deserialize leaves Data at its
-            // default and ErrorResponse null.
+            // default and sets ErrorResponse with the deserialization error.
             if (statusCode == HttpStatusCode.OK || statusCode == HttpStatusCode.Created)
             {
                 try
@@ -148,6 +148,7 @@ namespace GALBENO.API.Subscriptions.Client.NetCore
                 }
                 catch (Exception ex)
                 {
+                    rs.ErrorResponse = new APIErrorResponse() { Errors = new List<APIResponseError>() { new APIResponseError() { Code = ex.GetType().Name, Message = ex.Message } } };
                 }
             }
             else if ((statusCode == System.Net.HttpStatusCode.BadRequest || statusCode == System.Net.HttpStatusCode.InternalServerError) || statusCode == System.Net.HttpStatusCode.NotFound)

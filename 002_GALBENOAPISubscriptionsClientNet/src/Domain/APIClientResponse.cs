@@ -3,7 +3,8 @@ using System.Linq;
 namespace GALBENO.API.Subscriptions.Client.NetCore.Domain
 {
     /// <summary>
-    /// Data is filled only on success; ErrorResponse is set only on failure statuses.
+    /// Data is filled only on success; ErrorResponse is set on failure statuses and when a success
+    /// body can't be read.
     /// </summary>
     public class APIClientResponse<T>
     {
