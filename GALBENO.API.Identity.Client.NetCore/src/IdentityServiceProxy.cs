@@ -50,7 +50,7 @@ namespace GALBENO.API.Identity.Client.NetCore
                 {
                     // This is built only to validate the text. Its value is not used, and the raw
                     // string is returned unchanged.
-                    Uri uri = new Uri(identityApiUrl);
+                    new Uri(identityApiUrl);
                 }
                 catch (Exception ex)
                 {
@@ -70,9 +70,7 @@ namespace GALBENO.API.Identity.Client.NetCore
         /// </summary>
         public async Task<APIClientResponse<T>> Call<T>(string uri, string method, object requestObj, string correlationID)
         {
-            APIClientResponse<T> response = await Call<T>(uri, method, requestObj, correlationID, null, null);
-
-            return response;
+            return await Call<T>(uri, method, requestObj, correlationID, null, null);
         }
 
         /// <summary>
@@ -131,21 +129,17 @@ namespace GALBENO.API.Identity.Client.NetCore
 
             try
             {
-                responseMessage = null;
-
                 using (var httpClient = new HttpClient())
                 {
                     responseMessage = await httpClient.SendAsync(httpRequestMessage);
                 }
 
-                var responseObj = await responseMessage.Content.ReadAsStringAsync();
-
-                responseJson = responseObj;
+                responseJson = await responseMessage.Content.ReadAsStringAsync();
                 statusCode = responseMessage.StatusCode;
 
                 result.HeaderInfo = this.GetHeaderValues(responseMessage);
             }
-            catch (Exception webEx)
+            catch (Exception)
             {
                 // Any failure to send or read maps to InternalServerError with an empty body, so
                 // it falls into the error branch below and yields an error response with no parsed
@@ -180,7 +174,7 @@ namespace GALBENO.API.Identity.Client.NetCore
                 try {
                     errorResult = responseJson.FromJson<ResponseStatus>();
                 }
-                catch (Exception deSerializationEx) {
+                catch (Exception) {
                 }
 
                 result.ErrorResponse = new APIErrorResponse
@@ -194,8 +188,6 @@ namespace GALBENO.API.Identity.Client.NetCore
                         }
                     } : null
                 };
-
-                errorResult = null;
             }
             else
             {
@@ -250,7 +242,7 @@ namespace GALBENO.API.Identity.Client.NetCore
             bool isDeprecatedParsed = false;
             bool.TryParse(isDeprecated, out isDeprecatedParsed);
 
-            ApiResponseHeader customHeaders = new ApiResponseHeader
+            return new ApiResponseHeader
             {
                 ApiVerion = apiVersionHeader,
                 CorrelationID = correlationIDHeader,
@@ -258,8 +250,6 @@ namespace GALBENO.API.Identity.Client.NetCore
                 StatusCode = response.StatusCode,
                 IsDeprecated = isDeprecatedParsed
             };
-
-            return customHeaders;
         }
 
         public async Task<APIClientResponse<TokenValidationRs>> ValidateToken(TokenValidationRq request)
