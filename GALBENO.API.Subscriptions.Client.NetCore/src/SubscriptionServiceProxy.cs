@@ -75,12 +75,12 @@ namespace GALBENO.API.Subscriptions.Client.NetCore
         /// Never throws for transport or HTTP failures; the outcome is reported through Data,
         /// ErrorResponse and HeaderInfo.StatusCode instead.
         /// </summary>
-        public async Task<APIClientResponse<T>> Call<T>(string uri, string method, object requestObj, string correlationID, string signuedAuthValue, string apiKey)
+        public async Task<APIClientResponse<T>> Call<T>(string uri, string method, object requestObj, string correlationID, string signedAuthValue, string apiKey)
         {
             // The body is serialized even for GET and DELETE, where it is then dropped.
             string requestString = requestObj.ToJson();
             byte[] requestContent = Encoding.UTF8.GetBytes(requestString);
-            string responseObj = null;
+            string responseJson = null;
             HttpStatusCode statusCode = HttpStatusCode.ServiceUnavailable;
             APIClientResponse<T> rs = new APIClientResponse<T>();
 
@@ -92,9 +92,9 @@ namespace GALBENO.API.Subscriptions.Client.NetCore
             };
             request.Headers.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
 
-            if ((!String.IsNullOrWhiteSpace(signuedAuthValue)))
+            if ((!String.IsNullOrWhiteSpace(signedAuthValue)))
             {
-                request.Headers.Add("BHSigned", signuedAuthValue);
+                request.Headers.Add("BHSigned", signedAuthValue);
             }
 
             if (!String.IsNullOrWhiteSpace(apiKey))
@@ -124,17 +124,17 @@ namespace GALBENO.API.Subscriptions.Client.NetCore
                     // The response content is still read after the client is disposed.
                     response = await client.SendAsync(request);
                 }
-                responseObj = await response.Content.ReadAsStringAsync();
+                responseJson = await response.Content.ReadAsStringAsync();
                 statusCode = response.StatusCode;//test for error status, else extract object from response
                 rs.HeaderInfo = GetHeaderValues(response);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // Any send or read failure is reported as 500 with an empty body, so it falls into
                 // the error branch with no error entries and a default HeaderInfo whose StatusCode
                 // is 0.
                 statusCode = HttpStatusCode.InternalServerError;
-                responseObj = string.Empty;
+                responseJson = string.Empty;
                 rs.HeaderInfo = new ApiResponseHeader();
             }
 
@@ -144,7 +144,7 @@ namespace GALBENO.API.Subscriptions.Client.NetCore
             {
                 try
                 {
-                    rs.Data = responseObj.FromJson<T>();
+                    rs.Data = responseJson.FromJson<T>();
                 }
                 catch (Exception ex)
                 {
@@ -156,9 +156,9 @@ namespace GALBENO.API.Subscriptions.Client.NetCore
                 ResponseStatus errorStatus = null;
                 try
                 {
-                    errorStatus = responseObj.FromJson<ResponseStatus>(); //deserialize exception
+                    errorStatus = responseJson.FromJson<ResponseStatus>(); //deserialize exception
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                 }
 
@@ -170,9 +170,6 @@ namespace GALBENO.API.Subscriptions.Client.NetCore
                                                                                 )
                                                     : null;
                 rs.ErrorResponse = new APIErrorResponse() { Errors = errors };
-
-                errorStatus = null;
-                errors = null;
             }
             else
             {
